@@ -3,6 +3,7 @@ using InstagramApiSharp.API.Builder;
 using InstagramApiSharp.Classes;
 using InstagramApiSharp.Classes.Models;
 using InstagramApiSharp.Logger;
+using LogLevel = InstagramApiSharp.Logger.LogLevel;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Chrome;
 using System;
