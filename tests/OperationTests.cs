@@ -42,4 +42,13 @@ public class OperationTests : IDisposable
         Assert.Equal(2, await operation.checkuser("alice", "a1"));
         Assert.Empty(Form1.User.accunts);
     }
+
+    [Fact]
+    public async Task FollowRecordsAKnownUserOnly()
+    {
+        await operation.checkuser("alice", "a1");
+        Assert.Equal(1, await operation.follow("bob", "alice"));
+        Assert.Equal(0, await operation.follow("nobody", "alice"));
+        Assert.Equal(new[] { "alice bob" }, File.ReadAllLines(Path.Combine(dir, "follows.txt")));
+    }
 }
