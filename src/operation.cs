@@ -82,7 +82,7 @@ namespace test
                 user user = Form1.User;
                 accunt selaccunt = user.accunts.FirstOrDefault((accunt a) => a.username == myUserName);
                 IResult<InstaUser> ar = await selaccunt.api.UserProcessor.GetUserAsync(usern);
-                IResult<InstaFriendshipFullStatus> ar2 = await selaccunt.api.UserProcessor.FollowUserAsync((ar.Value).Pk);
+                IResult<InstaFriendshipFullStatus> ar2 = await selaccunt.api.UserProcessor.FollowUserAsync(ar.Value.Pk);
                 if (ar2.Succeeded)
                 {
                     result = 1;
