@@ -38,7 +38,6 @@ namespace test
                 IResult<InstaLoginResult> ar = await accunt2.api.LoginAsync(true);
                 if (ar.Succeeded)
                 {
-                    Form1.User.accunts.FirstOrDefault((accunt a) => a.username == username);
                     return 1;
                 }
                 // After a failed sign-in, the entry whose username matches lastusername is
